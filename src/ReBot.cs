@@ -1,0 +1,886 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.IO;
+using System.Management;
+using System.Reflection;
+using System.Security.Authentication;
+using System.Security.Cryptography;
+using System.Security.Cryptography.X509Certificates;
+using System.Runtime.CompilerServices;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+
+namespace ReBot
+{
+	public partial class ReBot : Form
+	{
+		/// <summary>
+		/// Every wrapper here casts its object argument, so a target of the wrong type throws
+		/// InvalidCastException, and a null target throws NullReferenceException when the member is
+		/// used. NoInlining keeps each one a real call that the JIT will not fold into its caller.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void abb(object target, ContentAlignment alignment)
+		{
+			((Label)target).TextAlign = alignment;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void abc(object target, Point location)
+		{
+			((Control)target).Location = location;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void abd(object target, bool value)
+		{
+			((ListControl)target).FormattingEnabled = value;
+		}
+
+		/// <summary>
+		/// A null array throws, and each item is shown by its ToString.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void abe(object target, object items)
+		{
+			((ComboBox.ObjectCollection)target).AddRange((object[])items);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void abf(object target, object tag)
+		{
+			((Control)target).Tag = tag;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void abg(object target, object font)
+		{
+			((Control)target).Font = (Font)font;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void abh(object target, ContentAlignment alignment)
+		{
+			((CheckBox)target).CheckAlign = alignment;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void abi(object target, bool value)
+		{
+			((ButtonBase)target).UseVisualStyleBackColor = value;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void abj(object target, AnchorStyles anchor)
+		{
+			((Control)target).Anchor = anchor;
+		}
+
+		/// <summary>
+		/// Subscribing the same handler twice makes it run twice per event.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void abk(object target, object handler)
+		{
+			((Control)target).TextChanged += (EventHandler)handler;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void abl(object target, char passwordChar)
+		{
+			((TextBox)target).PasswordChar = passwordChar;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void abm(object target, object handler)
+		{
+			((CheckBox)target).CheckedChanged += (EventHandler)handler;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void abn(object target, ComboBoxStyle style)
+		{
+			((ComboBox)target).DropDownStyle = style;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void abo(object target, TableLayoutPanelCellBorderStyle borderStyle)
+		{
+			((TableLayoutPanel)target).CellBorderStyle = borderStyle;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void abp(object target, int count)
+		{
+			((TableLayoutPanel)target).ColumnCount = count;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static object abq(object target)
+		{
+			return ((TableLayoutPanel)target).ColumnStyles;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static int abr(object target, object style)
+		{
+			// Returns the index at which the style was inserted.
+			return ((TableLayoutColumnStyleCollection)target).Add((ColumnStyle)style);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void abs(object target, object control, int column, int row)
+		{
+			((TableLayoutControlCollection)target).Add((Control)control, column, row);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static object abt(object target)
+		{
+			return ((TableLayoutPanel)target).Controls;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void abu(object target, int count)
+		{
+			((TableLayoutPanel)target).RowCount = count;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static object abv(object target)
+		{
+			return ((TableLayoutPanel)target).RowStyles;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static int abw(object target, object style)
+		{
+			// Returns the index at which the style was inserted.
+			return ((TableLayoutRowStyleCollection)target).Add((RowStyle)style);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void abx(object target, ContentAlignment alignment)
+		{
+			((ButtonBase)target).TextAlign = alignment;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static object aby(object target)
+		{
+			return ((ComboBox)target).Items;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void abz(object target, bool value)
+		{
+			((TextBoxBase)target).ReadOnly = value;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void aca(object target, object handler)
+		{
+			((TextBoxBase)target).MouseClick += (MouseEventHandler)handler;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void acb(object target, ContentAlignment alignment)
+		{
+			((ButtonBase)target).ImageAlign = alignment;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void acc(object target, bool value)
+		{
+			((DateTimePicker)target).Checked = value;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void acd(object target, DateTimePickerFormat format)
+		{
+			((DateTimePicker)target).Format = format;
+		}
+
+		/// <summary>
+		/// Only takes effect when Format is Custom.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void ace(object target, object format)
+		{
+			((DateTimePicker)target).CustomFormat = (string)format;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void acf(object target, bool value)
+		{
+			((DateTimePicker)target).ShowUpDown = value;
+		}
+
+		/// <summary>
+		/// A value outside the picker's MinDate to MaxDate range throws.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void acg(object target, DateTime value)
+		{
+			((DateTimePicker)target).Value = value;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void ach(object target, bool value)
+		{
+			((DateTimePicker)target).ShowCheckBox = value;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void aci(object target, bool value)
+		{
+			((Label)target).TabStop = value;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void acj(object target, object handler)
+		{
+			((LinkLabel)target).LinkClicked += (LinkLabelLinkClickedEventHandler)handler;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static object ack()
+		{
+			// Each access loads a fresh image from the resources, so repeated calls do not share
+			// one object.
+			return global::ReBot.Properties.Resources.playback_start;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void acl(object target, object handler)
+		{
+			((Control)target).Click += (EventHandler)handler;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static object acm()
+		{
+			// Each access loads a fresh image from the resources, so repeated calls do not share
+			// one object.
+			return global::ReBot.Properties.Resources.playback_stop;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void acn(object target, object image)
+		{
+			((ButtonBase)target).Image = (Image)image;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void aco(object target, bool value)
+		{
+			((TextBoxBase)target).Multiline = value;
+		}
+
+		/// <summary>
+		/// Size.Empty means no upper limit.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void acp(object target, Size size)
+		{
+			((Control)target).MaximumSize = size;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void acq(object target, Size size)
+		{
+			((Control)target).MinimumSize = size;
+		}
+
+		/// <summary>
+		/// A negative length throws.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void acr(object target, int length)
+		{
+			((TextBoxBase)target).MaxLength = length;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void acs(object target, bool value)
+		{
+			((System.Windows.Forms.Timer)target).Enabled = value;
+		}
+
+		/// <summary>
+		/// Tick is raised on the UI thread, so a slow handler stalls the window.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void act(object target, object handler)
+		{
+			((System.Windows.Forms.Timer)target).Tick += (EventHandler)handler;
+		}
+
+		/// <summary>
+		/// The interval must be above zero, or setting it throws.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void acu(object target, int interval)
+		{
+			((System.Windows.Forms.Timer)target).Interval = interval;
+		}
+
+		/// <summary>
+		/// DoWork runs on a thread-pool thread, so the handler must not touch controls directly.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void acv(object target, object handler)
+		{
+			((BackgroundWorker)target).DoWork += (DoWorkEventHandler)handler;
+		}
+
+		/// <summary>
+		/// RunWorkerCompleted is raised on the context that called RunWorkerAsync, which is the UI
+		/// thread when started from the form.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void acw(object target, object handler)
+		{
+			((BackgroundWorker)target).RunWorkerCompleted += (RunWorkerCompletedEventHandler)handler;
+		}
+
+		/// <summary>
+		/// Without this flag set to true, CancelAsync throws InvalidOperationException.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void acx(object target, bool value)
+		{
+			((BackgroundWorker)target).WorkerSupportsCancellation = value;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void acy(object target, Size size)
+		{
+			((Form)target).ClientSize = size;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static object acz(object target)
+		{
+			return ((Control)target).Controls;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static object ada(object target, object name)
+		{
+			// Returns null when no resource has this name.
+			return ((global::System.Resources.ResourceManager)target).GetObject((string)name);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void adb(object target, Padding margin)
+		{
+			((Form)target).Margin = margin;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void adc(object target, FormWindowState state)
+		{
+			((Form)target).WindowState = state;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void ade(object target, object handler)
+		{
+			((Form)target).Load += (EventHandler)handler;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void adf(object target, object handler)
+		{
+			((Form)target).Shown += (EventHandler)handler;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void adg(object target, bool performLayout)
+		{
+			((Control)target).ResumeLayout(performLayout);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void adh(object target)
+		{
+			((Control)target).PerformLayout();
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void adi(object target, bool performLayout)
+		{
+			((Control)target).ResumeLayout(performLayout);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void adj(object target, bool value)
+		{
+			((NotifyIcon)target).Visible = value;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void adk(object target)
+		{
+			((Control)target).Hide();
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void adl(object target, bool value)
+		{
+			((WebBrowser)target).AllowWebBrowserDrop = value;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void adm(object target, bool value)
+		{
+			((WebBrowser)target).IsWebBrowserContextMenuEnabled = value;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void adn(object target, bool value)
+		{
+			((WebBrowser)target).WebBrowserShortcutsEnabled = value;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void ado(object target, bool value)
+		{
+			((WebBrowser)target).ScriptErrorsSuppressed = value;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static FormWindowState adp(object target)
+		{
+			return ((Form)target).WindowState;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void adq(object target)
+		{
+			((Control)target).Show();
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static object adr(object text, object oldValue, object newValue)
+		{
+			// An empty oldValue throws ArgumentException, and a null newValue removes every match.
+			// Example: "a-b-c" with "-" and null gives "abc".
+			return ((string)text).Replace((string)oldValue, (string)newValue);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void ads(object target, object handler)
+		{
+			((Control)target).Resize += (EventHandler)handler;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static object bjz()
+		{
+			// Always the assembly that holds this class, whichever assembly calls it.
+			return Assembly.GetExecutingAssembly();
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static int adu(object version)
+		{
+			return ((Version)version).Minor;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static object adv(object parts)
+		{
+			// Null elements count as empty strings, but a null array throws.
+			return string.Concat((string[])parts);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static object adw(object target, object key)
+		{
+			return ((c.y)target).bz((string)key);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static bool adx(object path)
+		{
+			// Never throws. Null, empty or malformed paths, missing files and denied access all
+			// return false.
+			return System.IO.File.Exists((string)path);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void ady(object target, object icon)
+		{
+			((NotifyIcon)target).Icon = (Icon)icon;
+		}
+
+		/// <summary>
+		/// Throws InvalidOperationException if the worker is still busy from an earlier start.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void adz(object target)
+		{
+			((BackgroundWorker)target).RunWorkerAsync();
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static object aea(object target)
+		{
+			return ((LinkLabel)target).Links;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static object aeb(object target, int index)
+		{
+			// An index outside the collection throws.
+			return ((LinkLabel.LinkCollection)target)[index];
+		}
+
+		/// <summary>
+		/// This value is handed back in LinkClicked through the clicked link.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void aec(object target, object data)
+		{
+			((LinkLabel.Link)target).LinkData = data;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static object aed()
+		{
+			return global::j.aq.ayy();
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static object aee(object target)
+		{
+			return ((Control)target).Text;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static object aef(object collection)
+		{
+			return ((global::System.Windows.Forms.Layout.ArrangedElementCollection)collection).GetEnumerator();
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static bool aeg(object text, object prefix)
+		{
+			// This overload compares using the current culture, not ordinally. An empty prefix
+			// always returns true.
+			return ((string)text).StartsWith((string)prefix);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static object aeh(object target)
+		{
+			return ((Control)target).Name;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static object aei(object first, object second)
+		{
+			// Null arguments count as empty strings.
+			return string.Concat((string)first, (string)second);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static object aej(object text)
+		{
+			// Upper-casing follows the current culture, so the same text can map differently on
+			// other locales.
+			return ((string)text).ToUpper();
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static object aek(object text, object separators)
+		{
+			// Empty pieces are kept, so "a,,b" split on ',' gives three items: "a", "" and "b". A
+			// null or empty separator array splits on whitespace.
+			return ((string)text).Split((char[])separators);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static object ael(object text)
+		{
+			return global::j.aq.azb((string)text);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static bool aem(object first, object second)
+		{
+			// Ordinal comparison. Two nulls compare equal, and null never equals "".
+			return (string)first == (string)second;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void aen(object target, Color color)
+		{
+			((Control)target).ForeColor = color;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void aeo(object target, bool value)
+		{
+			((Control)target).Visible = value;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void aep(object target, bool value)
+		{
+			((Control)target).Enabled = value;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void aeq(object target, object first, object second)
+		{
+			((c.y)target).cb((string)first, (string)second);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void aer(object target)
+		{
+			((c.y)target).ce();
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static object aes()
+		{
+			// The full path including the file name, not just the folder.
+			return global::System.Windows.Forms.Application.ExecutablePath;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static object aet(object encoding, object text)
+		{
+			return ((Encoding)encoding).GetBytes((string)text);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void aeu(int milliseconds)
+		{
+			// Sleep blocks the calling thread. On the UI thread the window stops repainting for
+			// the whole interval. A value of -1 waits forever, and any other negative value
+			// throws.
+			global::System.Threading.Thread.Sleep(milliseconds);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static object aev()
+		{
+			// GetBytes on this encoding writes no byte order mark.
+			return global::System.Text.Encoding.UTF8;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static object aew(object algorithm, object data)
+		{
+			// A null buffer throws. MD5 always yields 16 bytes.
+			return ((global::System.Security.Cryptography.HashAlgorithm)algorithm).ComputeHash((byte[])data);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static object aex(object enumerator)
+		{
+			// Only valid after MoveNext has returned true.
+			return ((global::System.Collections.IEnumerator)enumerator).Current;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static RuntimeTypeHandle aey(int token)
+		{
+			return global::u.bi.bhe(token);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static bool aez(object first, object second)
+		{
+			// Ordinal comparison. Two nulls are not different.
+			return (string)first != (string)second;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static object afa(object plainText, object secret)
+		{
+			return Crypto.EncryptStringAES((string)plainText, (string)secret);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static object afb()
+		{
+			// Each call creates a new instance that the caller owns and should dispose.
+			return global::System.Security.Cryptography.MD5.Create();
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static object afc(object algorithm, object text)
+		{
+			return aao((global::System.Security.Cryptography.MD5)algorithm, (string)text);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void afd(object target, object first, object second, object third)
+		{
+			((c.y)target).ca((string)first, (string)second, (string)third);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static bool afe(object target)
+		{
+			return ((CheckBox)target).Checked;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static bool aff(object target)
+		{
+			return ((DateTimePicker)target).Checked;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static DateTime afg(object target)
+		{
+			return ((DateTimePicker)target).Value;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static object afh(object target, object key)
+		{
+			return ((c.y)target).bx((string)key);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static Color afi(object name)
+		{
+			// An unknown name does not throw. It yields a color whose ARGB is all zero and whose
+			// IsKnownColor is false.
+			return Color.FromName((string)name);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static bool afj(object text)
+		{
+			// "True" and "false" are accepted in any case and with surrounding whitespace, and
+			// null gives false. Any other text, including "1" or "yes", throws FormatException.
+			return System.Convert.ToBoolean((string)text);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static DateTime afk()
+		{
+			// Local time, which can jump when daylight saving time changes.
+			return global::System.DateTime.Now;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static bool afl(object enumerator)
+		{
+			return ((global::System.Collections.IEnumerator)enumerator).MoveNext();
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static object afm(object path, object pattern)
+		{
+			// Returns an empty array when nothing matches and throws if the directory is missing.
+			// A pattern with a three-letter extension such as "*.txt" also matches longer
+			// extensions like ".txt1".
+			return System.IO.Directory.GetFiles((string)path, (string)pattern);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void afn()
+		{
+			// DoEvents pumps queued messages inside this call, so click, tick and other handlers
+			// can run re-entrantly before it returns.
+			global::System.Windows.Forms.Application.DoEvents();
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void afo(object path)
+		{
+			// A missing file is not an error. A missing directory in the path is.
+			System.IO.File.Delete((string)path);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static DialogResult afp(object text)
+		{
+			// Modal: the call returns only after the box is closed.
+			return global::System.Windows.Forms.MessageBox.Show((string)text);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void afq(object target)
+		{
+			((System.Windows.Forms.Timer)target).Start();
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static object afr(object text)
+		{
+			// Removes whitespace at both ends only. Inner spaces stay.
+			return ((string)text).Trim();
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static object afs()
+		{
+			// "\r\n" on Windows.
+			return global::System.Environment.NewLine;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static object aft(object first, object second, object third, object fourth)
+		{
+			// Null arguments count as empty strings.
+			return string.Concat((string)first, (string)second, (string)third, (string)fourth);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void afu(object target, object text)
+		{
+			ReBot.Fixes.SetNotifyIconText((NotifyIcon)target, (string)text);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static bool afv(object target)
+		{
+			return ((Control)target).InvokeRequired;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static object afw(object target, object method, object args)
+		{
+			// Invoke is synchronous: the caller blocks until the UI thread has run the delegate,
+			// and exceptions thrown by the delegate surface here. If the UI thread is itself
+			// waiting on this caller, neither side proceeds.
+			return ((Control)target).Invoke((Delegate)method, (object[])args);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void afx(object target)
+		{
+			((System.Windows.Forms.Timer)target).Stop();
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static object afy(object format, object arg0, object arg1)
+		{
+			// A placeholder beyond {1} throws FormatException. Example: "{0}:{1}" with "a" and 5
+			// gives "a:5".
+			return string.Format((string)format, arg0, arg1);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static object afz()
+		{
+			// Characters outside ASCII become '?' when encoded, so such text cannot be recovered
+			// from the bytes.
+			return global::System.Text.Encoding.ASCII;
+		}
+	}
+}
