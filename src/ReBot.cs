@@ -723,6 +723,14 @@ namespace ReBot
 			return aao((global::System.Security.Cryptography.MD5)algorithm, (string)text);
 		}
 
+		/// <summary>
+		/// The MD5 of the text's UTF-8 bytes as 32 lowercase hex digits.
+		/// </summary>
+		internal static string aao(MD5 md5, string text)
+		{
+			return BitConverter.ToString(md5.ComputeHash(Encoding.UTF8.GetBytes(text))).Replace("-", "").ToLowerInvariant();
+		}
+
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void afd(object target, object first, object second, object third)
 		{
@@ -881,6 +889,36 @@ namespace ReBot
 			// Characters outside ASCII become '?' when encoded, so such text cannot be recovered
 			// from the bytes.
 			return global::System.Text.Encoding.ASCII;
+		}
+
+		internal static class Fixes
+		{
+			/// <summary>
+			/// Sets the tooltip past the 63 characters that NotifyIcon.Text takes, up to the tray's
+			/// own limit of 127, and refreshes an icon that is shown.
+			/// </summary>
+			internal static void SetNotifyIconText(NotifyIcon ni, string text)
+			{
+				if (text.Length > 127)
+				{
+					throw new ArgumentOutOfRangeException("text", "The tray takes at most 127 characters.");
+				}
+				BindingFlags hidden = BindingFlags.NonPublic | BindingFlags.Instance;
+				typeof(NotifyIcon).GetField("text", hidden).SetValue(ni, text);
+				// .NET Framework knows a shown icon by its added field; Mono has no such field.
+				FieldInfo added = typeof(NotifyIcon).GetField("added", hidden);
+				if (added == null)
+				{
+					if (ni.Visible)
+					{
+						typeof(NotifyIcon).GetMethod("UpdateSystray", hidden).Invoke(ni, null);
+					}
+				}
+				else if ((bool)added.GetValue(ni))
+				{
+					typeof(NotifyIcon).GetMethod("UpdateIcon", hidden).Invoke(ni, new object[] { true });
+				}
+			}
 		}
 	}
 }
