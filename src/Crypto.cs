@@ -12,7 +12,7 @@ namespace ReBot
 		private static readonly byte[] salt = { 0xca, 0x4b, 0xeb, 0x69, 0x59, 0xa0, 0xe7, 0x55, 0xee, 0x0c, 0xf0, 0x22, 0x88, 0x54, 0xa1, 0xd1 };
 
 		/// <summary>
-		/// AES with a key derived from the shared secret. A new random IV on every call stands
+		/// AES with a key derived from the shared secret. The random IV of each new Aes stands
 		/// before the ciphertext, and the whole is Base64 text.
 		/// </summary>
 		internal static string EncryptStringAES(string plainText, string sharedSecret)
@@ -21,7 +21,6 @@ namespace ReBot
 			using (Aes aes = Aes.Create())
 			{
 				aes.Key = secret.GetBytes(aes.KeySize / 8);
-				aes.GenerateIV();
 				MemoryStream output = new MemoryStream();
 				output.Write(aes.IV, 0, aes.IV.Length);
 				using (CryptoStream crypto = new CryptoStream(output, aes.CreateEncryptor(), CryptoStreamMode.Write))
