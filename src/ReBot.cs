@@ -23,19 +23,19 @@ namespace ReBot
 		/// used. NoInlining keeps each one a real call that the JIT will not fold into its caller.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void abb(object target, ContentAlignment alignment)
+		internal static void SetLabelTextAlign(object target, ContentAlignment alignment)
 		{
 			((Label)target).TextAlign = alignment;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void abc(object target, Point location)
+		internal static void SetLocation(object target, Point location)
 		{
 			((Control)target).Location = location;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void abd(object target, bool value)
+		internal static void SetFormattingEnabled(object target, bool value)
 		{
 			((ListControl)target).FormattingEnabled = value;
 		}
@@ -44,37 +44,37 @@ namespace ReBot
 		/// A null array throws, and each item is shown by its ToString.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void abe(object target, object items)
+		internal static void AddComboBoxItems(object target, object items)
 		{
 			((ComboBox.ObjectCollection)target).AddRange((object[])items);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void abf(object target, object tag)
+		internal static void SetTag(object target, object tag)
 		{
 			((Control)target).Tag = tag;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void abg(object target, object font)
+		internal static void SetFont(object target, object font)
 		{
 			((Control)target).Font = (Font)font;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void abh(object target, ContentAlignment alignment)
+		internal static void SetCheckAlign(object target, ContentAlignment alignment)
 		{
 			((CheckBox)target).CheckAlign = alignment;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void abi(object target, bool value)
+		internal static void SetUseVisualStyleBackColor(object target, bool value)
 		{
 			((ButtonBase)target).UseVisualStyleBackColor = value;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void abj(object target, AnchorStyles anchor)
+		internal static void SetAnchor(object target, AnchorStyles anchor)
 		{
 			((Control)target).Anchor = anchor;
 		}
@@ -83,123 +83,123 @@ namespace ReBot
 		/// Subscribing the same handler twice makes it run twice per event.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void abk(object target, object handler)
+		internal static void AddTextChanged(object target, object handler)
 		{
 			((Control)target).TextChanged += (EventHandler)handler;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void abl(object target, char passwordChar)
+		internal static void SetPasswordChar(object target, char passwordChar)
 		{
 			((TextBox)target).PasswordChar = passwordChar;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void abm(object target, object handler)
+		internal static void AddCheckedChanged(object target, object handler)
 		{
 			((CheckBox)target).CheckedChanged += (EventHandler)handler;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void abn(object target, ComboBoxStyle style)
+		internal static void SetDropDownStyle(object target, ComboBoxStyle style)
 		{
 			((ComboBox)target).DropDownStyle = style;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void abo(object target, TableLayoutPanelCellBorderStyle borderStyle)
+		internal static void SetCellBorderStyle(object target, TableLayoutPanelCellBorderStyle borderStyle)
 		{
 			((TableLayoutPanel)target).CellBorderStyle = borderStyle;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void abp(object target, int count)
+		internal static void SetColumnCount(object target, int count)
 		{
 			((TableLayoutPanel)target).ColumnCount = count;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object abq(object target)
+		internal static object GetColumnStyles(object target)
 		{
 			return ((TableLayoutPanel)target).ColumnStyles;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static int abr(object target, object style)
+		internal static int AddColumnStyle(object target, object style)
 		{
 			// Returns the index at which the style was inserted.
 			return ((TableLayoutColumnStyleCollection)target).Add((ColumnStyle)style);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void abs(object target, object control, int column, int row)
+		internal static void AddToCell(object target, object control, int column, int row)
 		{
 			((TableLayoutControlCollection)target).Add((Control)control, column, row);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object abt(object target)
+		internal static object GetTableControls(object target)
 		{
 			return ((TableLayoutPanel)target).Controls;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void abu(object target, int count)
+		internal static void SetRowCount(object target, int count)
 		{
 			((TableLayoutPanel)target).RowCount = count;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object abv(object target)
+		internal static object GetRowStyles(object target)
 		{
 			return ((TableLayoutPanel)target).RowStyles;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static int abw(object target, object style)
+		internal static int AddRowStyle(object target, object style)
 		{
 			// Returns the index at which the style was inserted.
 			return ((TableLayoutRowStyleCollection)target).Add((RowStyle)style);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void abx(object target, ContentAlignment alignment)
+		internal static void SetButtonTextAlign(object target, ContentAlignment alignment)
 		{
 			((ButtonBase)target).TextAlign = alignment;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object aby(object target)
+		internal static object GetComboBoxItems(object target)
 		{
 			return ((ComboBox)target).Items;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void abz(object target, bool value)
+		internal static void SetReadOnly(object target, bool value)
 		{
 			((TextBoxBase)target).ReadOnly = value;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void aca(object target, object handler)
+		internal static void AddMouseClick(object target, object handler)
 		{
 			((TextBoxBase)target).MouseClick += (MouseEventHandler)handler;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void acb(object target, ContentAlignment alignment)
+		internal static void SetImageAlign(object target, ContentAlignment alignment)
 		{
 			((ButtonBase)target).ImageAlign = alignment;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void acc(object target, bool value)
+		internal static void SetPickerChecked(object target, bool value)
 		{
 			((DateTimePicker)target).Checked = value;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void acd(object target, DateTimePickerFormat format)
+		internal static void SetPickerFormat(object target, DateTimePickerFormat format)
 		{
 			((DateTimePicker)target).Format = format;
 		}
@@ -208,13 +208,13 @@ namespace ReBot
 		/// Only takes effect when Format is Custom.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void ace(object target, object format)
+		internal static void SetPickerCustomFormat(object target, object format)
 		{
 			((DateTimePicker)target).CustomFormat = (string)format;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void acf(object target, bool value)
+		internal static void SetShowUpDown(object target, bool value)
 		{
 			((DateTimePicker)target).ShowUpDown = value;
 		}
@@ -223,31 +223,31 @@ namespace ReBot
 		/// A value outside the picker's MinDate to MaxDate range throws.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void acg(object target, DateTime value)
+		internal static void SetPickerValue(object target, DateTime value)
 		{
 			((DateTimePicker)target).Value = value;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void ach(object target, bool value)
+		internal static void SetShowCheckBox(object target, bool value)
 		{
 			((DateTimePicker)target).ShowCheckBox = value;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void aci(object target, bool value)
+		internal static void SetLabelTabStop(object target, bool value)
 		{
 			((Label)target).TabStop = value;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void acj(object target, object handler)
+		internal static void AddLinkClicked(object target, object handler)
 		{
 			((LinkLabel)target).LinkClicked += (LinkLabelLinkClickedEventHandler)handler;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object ack()
+		internal static object GetPlaybackStartImage()
 		{
 			// Each access loads a fresh image from the resources, so repeated calls do not share
 			// one object.
@@ -255,13 +255,13 @@ namespace ReBot
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void acl(object target, object handler)
+		internal static void AddClick(object target, object handler)
 		{
 			((Control)target).Click += (EventHandler)handler;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object acm()
+		internal static object GetPlaybackStopImage()
 		{
 			// Each access loads a fresh image from the resources, so repeated calls do not share
 			// one object.
@@ -269,13 +269,13 @@ namespace ReBot
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void acn(object target, object image)
+		internal static void SetButtonImage(object target, object image)
 		{
 			((ButtonBase)target).Image = (Image)image;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void aco(object target, bool value)
+		internal static void SetMultiline(object target, bool value)
 		{
 			((TextBoxBase)target).Multiline = value;
 		}
@@ -284,13 +284,13 @@ namespace ReBot
 		/// Size.Empty means no upper limit.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void acp(object target, Size size)
+		internal static void SetMaximumSize(object target, Size size)
 		{
 			((Control)target).MaximumSize = size;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void acq(object target, Size size)
+		internal static void SetMinimumSize(object target, Size size)
 		{
 			((Control)target).MinimumSize = size;
 		}
@@ -299,13 +299,13 @@ namespace ReBot
 		/// A negative length throws.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void acr(object target, int length)
+		internal static void SetMaxLength(object target, int length)
 		{
 			((TextBoxBase)target).MaxLength = length;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void acs(object target, bool value)
+		internal static void SetTimerEnabled(object target, bool value)
 		{
 			((System.Windows.Forms.Timer)target).Enabled = value;
 		}
@@ -314,7 +314,7 @@ namespace ReBot
 		/// Tick is raised on the UI thread, so a slow handler stalls the window.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void act(object target, object handler)
+		internal static void AddTick(object target, object handler)
 		{
 			((System.Windows.Forms.Timer)target).Tick += (EventHandler)handler;
 		}
@@ -323,7 +323,7 @@ namespace ReBot
 		/// The interval must be above zero, or setting it throws.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void acu(object target, int interval)
+		internal static void SetTimerInterval(object target, int interval)
 		{
 			((System.Windows.Forms.Timer)target).Interval = interval;
 		}
@@ -332,7 +332,7 @@ namespace ReBot
 		/// DoWork runs on a thread-pool thread, so the handler must not touch controls directly.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void acv(object target, object handler)
+		internal static void AddDoWork(object target, object handler)
 		{
 			((BackgroundWorker)target).DoWork += (DoWorkEventHandler)handler;
 		}
@@ -342,7 +342,7 @@ namespace ReBot
 		/// thread when started from the form.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void acw(object target, object handler)
+		internal static void AddRunWorkerCompleted(object target, object handler)
 		{
 			((BackgroundWorker)target).RunWorkerCompleted += (RunWorkerCompletedEventHandler)handler;
 		}
@@ -351,122 +351,122 @@ namespace ReBot
 		/// Without this flag set to true, CancelAsync throws InvalidOperationException.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void acx(object target, bool value)
+		internal static void SetWorkerSupportsCancellation(object target, bool value)
 		{
 			((BackgroundWorker)target).WorkerSupportsCancellation = value;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void acy(object target, Size size)
+		internal static void SetClientSize(object target, Size size)
 		{
 			((Form)target).ClientSize = size;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object acz(object target)
+		internal static object GetControls(object target)
 		{
 			return ((Control)target).Controls;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object ada(object target, object name)
+		internal static object GetResourceObject(object target, object name)
 		{
 			// Returns null when no resource has this name.
 			return ((global::System.Resources.ResourceManager)target).GetObject((string)name);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void adb(object target, Padding margin)
+		internal static void SetFormMargin(object target, Padding margin)
 		{
 			((Form)target).Margin = margin;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void adc(object target, FormWindowState state)
+		internal static void SetWindowState(object target, FormWindowState state)
 		{
 			((Form)target).WindowState = state;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void ade(object target, object handler)
+		internal static void AddLoad(object target, object handler)
 		{
 			((Form)target).Load += (EventHandler)handler;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void adf(object target, object handler)
+		internal static void AddShown(object target, object handler)
 		{
 			((Form)target).Shown += (EventHandler)handler;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void adg(object target, bool performLayout)
+		internal static void ResumeControlLayout(object target, bool performLayout)
 		{
 			((Control)target).ResumeLayout(performLayout);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void adh(object target)
+		internal static void PerformControlLayout(object target)
 		{
 			((Control)target).PerformLayout();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void adi(object target, bool performLayout)
+		internal static void ResumeFormLayout(object target, bool performLayout)
 		{
 			((Control)target).ResumeLayout(performLayout);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void adj(object target, bool value)
+		internal static void SetTrayIconVisible(object target, bool value)
 		{
 			((NotifyIcon)target).Visible = value;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void adk(object target)
+		internal static void HideControl(object target)
 		{
 			((Control)target).Hide();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void adl(object target, bool value)
+		internal static void SetAllowWebBrowserDrop(object target, bool value)
 		{
 			((WebBrowser)target).AllowWebBrowserDrop = value;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void adm(object target, bool value)
+		internal static void SetWebBrowserContextMenuEnabled(object target, bool value)
 		{
 			((WebBrowser)target).IsWebBrowserContextMenuEnabled = value;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void adn(object target, bool value)
+		internal static void SetWebBrowserShortcutsEnabled(object target, bool value)
 		{
 			((WebBrowser)target).WebBrowserShortcutsEnabled = value;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void ado(object target, bool value)
+		internal static void SetScriptErrorsSuppressed(object target, bool value)
 		{
 			((WebBrowser)target).ScriptErrorsSuppressed = value;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static FormWindowState adp(object target)
+		internal static FormWindowState GetWindowState(object target)
 		{
 			return ((Form)target).WindowState;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void adq(object target)
+		internal static void ShowControl(object target)
 		{
 			((Control)target).Show();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object adr(object text, object oldValue, object newValue)
+		internal static object ReplaceText(object text, object oldValue, object newValue)
 		{
 			// An empty oldValue throws ArgumentException, and a null newValue removes every match.
 			// Example: "a-b-c" with "-" and null gives "abc".
@@ -474,39 +474,39 @@ namespace ReBot
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void ads(object target, object handler)
+		internal static void AddResize(object target, object handler)
 		{
 			((Control)target).Resize += (EventHandler)handler;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object bjz()
+		internal static object GetExecutingAssembly()
 		{
 			// Always the assembly that holds this class, whichever assembly calls it.
 			return Assembly.GetExecutingAssembly();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static int adu(object version)
+		internal static int GetMinorVersion(object version)
 		{
 			return ((Version)version).Minor;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object adv(object parts)
+		internal static object Concat(object parts)
 		{
 			// Null elements count as empty strings, but a null array throws.
 			return string.Concat((string[])parts);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object adw(object target, object key)
+		internal static object GetSettingsSection(object target, object key)
 		{
 			return ((c.y)target).bz((string)key);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static bool adx(object path)
+		internal static bool FileExists(object path)
 		{
 			// Never throws. Null, empty or malformed paths, missing files and denied access all
 			// return false.
@@ -514,7 +514,7 @@ namespace ReBot
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void ady(object target, object icon)
+		internal static void SetTrayIcon(object target, object icon)
 		{
 			((NotifyIcon)target).Icon = (Icon)icon;
 		}
@@ -523,19 +523,19 @@ namespace ReBot
 		/// Throws InvalidOperationException if the worker is still busy from an earlier start.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void adz(object target)
+		internal static void RunWorker(object target)
 		{
 			((BackgroundWorker)target).RunWorkerAsync();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object aea(object target)
+		internal static object GetLinks(object target)
 		{
 			return ((LinkLabel)target).Links;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object aeb(object target, int index)
+		internal static object GetLink(object target, int index)
 		{
 			// An index outside the collection throws.
 			return ((LinkLabel.LinkCollection)target)[index];
@@ -545,31 +545,31 @@ namespace ReBot
 		/// This value is handed back in LinkClicked through the clicked link.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void aec(object target, object data)
+		internal static void SetLinkData(object target, object data)
 		{
 			((LinkLabel.Link)target).LinkData = data;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object aed()
+		internal static object GetDefaultSettings()
 		{
 			return global::j.aq.ayy();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object aee(object target)
+		internal static object GetText(object target)
 		{
 			return ((Control)target).Text;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object aef(object collection)
+		internal static object GetControlsEnumerator(object collection)
 		{
 			return ((global::System.Windows.Forms.Layout.ArrangedElementCollection)collection).GetEnumerator();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static bool aeg(object text, object prefix)
+		internal static bool TextStartsWith(object text, object prefix)
 		{
 			// This overload compares using the current culture, not ordinally. An empty prefix
 			// always returns true.
@@ -577,20 +577,20 @@ namespace ReBot
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object aeh(object target)
+		internal static object GetName(object target)
 		{
 			return ((Control)target).Name;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object aei(object first, object second)
+		internal static object Concat(object first, object second)
 		{
 			// Null arguments count as empty strings.
 			return string.Concat((string)first, (string)second);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object aej(object text)
+		internal static object ToUpper(object text)
 		{
 			// Upper-casing follows the current culture, so the same text can map differently on
 			// other locales.
@@ -598,7 +598,7 @@ namespace ReBot
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object aek(object text, object separators)
+		internal static object Split(object text, object separators)
 		{
 			// Empty pieces are kept, so "a,,b" split on ',' gives three items: "a", "" and "b". A
 			// null or empty separator array splits on whitespace.
@@ -606,63 +606,63 @@ namespace ReBot
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object ael(object text)
+		internal static object OpenSettings(object path)
 		{
-			return global::j.aq.azb((string)text);
+			return global::j.aq.azb((string)path);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static bool aem(object first, object second)
+		internal static bool TextEquals(object first, object second)
 		{
 			// Ordinal comparison. Two nulls compare equal, and null never equals "".
 			return (string)first == (string)second;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void aen(object target, Color color)
+		internal static void SetForeColor(object target, Color color)
 		{
 			((Control)target).ForeColor = color;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void aeo(object target, bool value)
+		internal static void SetVisible(object target, bool value)
 		{
 			((Control)target).Visible = value;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void aep(object target, bool value)
+		internal static void SetEnabled(object target, bool value)
 		{
 			((Control)target).Enabled = value;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void aeq(object target, object first, object second)
+		internal static void SetSetting(object target, object key, object value)
 		{
-			((c.y)target).cb((string)first, (string)second);
+			((c.y)target).cb((string)key, (string)value);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void aer(object target)
+		internal static void SaveSettings(object target)
 		{
 			((c.y)target).ce();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object aes()
+		internal static object GetExecutablePath()
 		{
 			// The full path including the file name, not just the folder.
 			return global::System.Windows.Forms.Application.ExecutablePath;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object aet(object encoding, object text)
+		internal static object GetBytes(object encoding, object text)
 		{
 			return ((Encoding)encoding).GetBytes((string)text);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void aeu(int milliseconds)
+		internal static void Sleep(int milliseconds)
 		{
 			// Sleep blocks the calling thread. On the UI thread the window stops repainting for
 			// the whole interval. A value of -1 waits forever, and any other negative value
@@ -671,98 +671,98 @@ namespace ReBot
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object aev()
+		internal static object GetUtf8()
 		{
 			// GetBytes on this encoding writes no byte order mark.
 			return global::System.Text.Encoding.UTF8;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object aew(object algorithm, object data)
+		internal static object ComputeHash(object algorithm, object data)
 		{
 			// A null buffer throws. MD5 always yields 16 bytes.
 			return ((global::System.Security.Cryptography.HashAlgorithm)algorithm).ComputeHash((byte[])data);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object aex(object enumerator)
+		internal static object GetCurrent(object enumerator)
 		{
 			// Only valid after MoveNext has returned true.
 			return ((global::System.Collections.IEnumerator)enumerator).Current;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static RuntimeTypeHandle aey(int token)
+		internal static RuntimeTypeHandle GetTypeHandle(int token)
 		{
 			return global::u.bi.bhe(token);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static bool aez(object first, object second)
+		internal static bool TextDiffers(object first, object second)
 		{
 			// Ordinal comparison. Two nulls are not different.
 			return (string)first != (string)second;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object afa(object plainText, object secret)
+		internal static object EncryptText(object plainText, object secret)
 		{
 			return Crypto.EncryptStringAES((string)plainText, (string)secret);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object afb()
+		internal static object CreateMd5()
 		{
 			// Each call creates a new instance that the caller owns and should dispose.
 			return global::System.Security.Cryptography.MD5.Create();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object afc(object algorithm, object text)
+		internal static object GetMd5Hex(object algorithm, object text)
 		{
-			return aao((global::System.Security.Cryptography.MD5)algorithm, (string)text);
+			return Md5Hex((global::System.Security.Cryptography.MD5)algorithm, (string)text);
 		}
 
 		/// <summary>
 		/// The MD5 of the text's UTF-8 bytes as 32 lowercase hex digits.
 		/// </summary>
-		internal static string aao(MD5 md5, string text)
+		internal static string Md5Hex(MD5 md5, string text)
 		{
 			return BitConverter.ToString(md5.ComputeHash(Encoding.UTF8.GetBytes(text))).Replace("-", "").ToLowerInvariant();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void afd(object target, object first, object second, object third)
+		internal static void SetSectionSetting(object target, object section, object key, object value)
 		{
-			((c.y)target).ca((string)first, (string)second, (string)third);
+			((c.y)target).ca((string)section, (string)key, (string)value);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static bool afe(object target)
+		internal static bool IsChecked(object target)
 		{
 			return ((CheckBox)target).Checked;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static bool aff(object target)
+		internal static bool IsPickerChecked(object target)
 		{
 			return ((DateTimePicker)target).Checked;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static DateTime afg(object target)
+		internal static DateTime GetPickerValue(object target)
 		{
 			return ((DateTimePicker)target).Value;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object afh(object target, object key)
+		internal static object GetSetting(object target, object key)
 		{
 			return ((c.y)target).bx((string)key);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static Color afi(object name)
+		internal static Color ColorFromName(object name)
 		{
 			// An unknown name does not throw. It yields a color whose ARGB is all zero and whose
 			// IsKnownColor is false.
@@ -770,7 +770,7 @@ namespace ReBot
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static bool afj(object text)
+		internal static bool ToBoolean(object text)
 		{
 			// "True" and "false" are accepted in any case and with surrounding whitespace, and
 			// null gives false. Any other text, including "1" or "yes", throws FormatException.
@@ -778,20 +778,20 @@ namespace ReBot
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static DateTime afk()
+		internal static DateTime GetNow()
 		{
 			// Local time, which can jump when daylight saving time changes.
 			return global::System.DateTime.Now;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static bool afl(object enumerator)
+		internal static bool MoveNext(object enumerator)
 		{
 			return ((global::System.Collections.IEnumerator)enumerator).MoveNext();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object afm(object path, object pattern)
+		internal static object GetFiles(object path, object pattern)
 		{
 			// Returns an empty array when nothing matches and throws if the directory is missing.
 			// A pattern with a three-letter extension such as "*.txt" also matches longer
@@ -800,7 +800,7 @@ namespace ReBot
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void afn()
+		internal static void DoEvents()
 		{
 			// DoEvents pumps queued messages inside this call, so click, tick and other handlers
 			// can run re-entrantly before it returns.
@@ -808,60 +808,60 @@ namespace ReBot
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void afo(object path)
+		internal static void DeleteFile(object path)
 		{
 			// A missing file is not an error. A missing directory in the path is.
 			System.IO.File.Delete((string)path);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static DialogResult afp(object text)
+		internal static DialogResult ShowMessage(object text)
 		{
 			// Modal: the call returns only after the box is closed.
 			return global::System.Windows.Forms.MessageBox.Show((string)text);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void afq(object target)
+		internal static void StartTimer(object target)
 		{
 			((System.Windows.Forms.Timer)target).Start();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object afr(object text)
+		internal static object Trim(object text)
 		{
 			// Removes whitespace at both ends only. Inner spaces stay.
 			return ((string)text).Trim();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object afs()
+		internal static object GetNewLine()
 		{
 			// "\r\n" on Windows.
 			return global::System.Environment.NewLine;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object aft(object first, object second, object third, object fourth)
+		internal static object Concat(object first, object second, object third, object fourth)
 		{
 			// Null arguments count as empty strings.
 			return string.Concat((string)first, (string)second, (string)third, (string)fourth);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void afu(object target, object text)
+		internal static void SetTrayIconText(object target, object text)
 		{
 			ReBot.Fixes.SetNotifyIconText((NotifyIcon)target, (string)text);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static bool afv(object target)
+		internal static bool IsInvokeRequired(object target)
 		{
 			return ((Control)target).InvokeRequired;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object afw(object target, object method, object args)
+		internal static object InvokeOnControl(object target, object method, object args)
 		{
 			// Invoke is synchronous: the caller blocks until the UI thread has run the delegate,
 			// and exceptions thrown by the delegate surface here. If the UI thread is itself
@@ -870,13 +870,13 @@ namespace ReBot
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void afx(object target)
+		internal static void StopTimer(object target)
 		{
 			((System.Windows.Forms.Timer)target).Stop();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object afy(object format, object arg0, object arg1)
+		internal static object Format(object format, object arg0, object arg1)
 		{
 			// A placeholder beyond {1} throws FormatException. Example: "{0}:{1}" with "a" and 5
 			// gives "a:5".
@@ -884,7 +884,7 @@ namespace ReBot
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object afz()
+		internal static object GetAscii()
 		{
 			// Characters outside ASCII become '?' when encoded, so such text cannot be recovered
 			// from the bytes.

@@ -12,20 +12,20 @@ namespace ReBot.Tests
 		[Fact]
 		public void TextAndFileHelpersKeepTheirStatedRules()
 		{
-			Assert.Equal("abc", Bot.adr("a-b-c", "-", null));
-			Assert.Equal(new[] { "a", "", "b" }, (string[])Bot.aek("a,,b", new[] { ',' }));
-			Assert.Throws<FormatException>(() => Bot.afj("yes"));
-			Assert.Equal("a:5", Bot.afy("{0}:{1}", "a", 5));
+			Assert.Equal("abc", Bot.ReplaceText("a-b-c", "-", null));
+			Assert.Equal(new[] { "a", "", "b" }, (string[])Bot.Split("a,,b", new[] { ',' }));
+			Assert.Throws<FormatException>(() => Bot.ToBoolean("yes"));
+			Assert.Equal("a:5", Bot.Format("{0}:{1}", "a", 5));
 			string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
 			Directory.CreateDirectory(folder);
 			string file = Path.Combine(folder, "one.txt");
 			File.WriteAllText(file, "x");
-			Assert.Equal(new[] { file }, (string[])Bot.afm(folder, "*.txt"));
-			Assert.True(Bot.adx(file));
-			Bot.afo(file);
-			Bot.afo(file);
-			Assert.False(Bot.adx(file));
-			Assert.Empty((string[])Bot.afm(folder, "*.txt"));
+			Assert.Equal(new[] { file }, (string[])Bot.GetFiles(folder, "*.txt"));
+			Assert.True(Bot.FileExists(file));
+			Bot.DeleteFile(file);
+			Bot.DeleteFile(file);
+			Assert.False(Bot.FileExists(file));
+			Assert.Empty((string[])Bot.GetFiles(folder, "*.txt"));
 			Directory.Delete(folder);
 		}
 
@@ -33,37 +33,37 @@ namespace ReBot.Tests
 		public void SettingsAreReadBackFromTheirFile()
 		{
 			string path = Path.GetTempFileName();
-			object store = Bot.ael(path);
-			Bot.aeq(store, "name", "a=b");
-			Bot.afd(store, "window", "width", "640");
-			Bot.aer(store);
-			object again = Bot.ael(path);
-			Assert.Equal("a=b", Bot.afh(again, "name"));
-			Assert.Equal("640", ((Dictionary<string, string>)Bot.adw(again, "window"))["width"]);
+			object store = Bot.OpenSettings(path);
+			Bot.SetSetting(store, "name", "a=b");
+			Bot.SetSectionSetting(store, "window", "width", "640");
+			Bot.SaveSettings(store);
+			object again = Bot.OpenSettings(path);
+			Assert.Equal("a=b", Bot.GetSetting(again, "name"));
+			Assert.Equal("640", ((Dictionary<string, string>)Bot.GetSettingsSection(again, "window"))["width"]);
 			File.Delete(path);
 		}
 
 		[Fact]
 		public void SettingsGiveNullForWhatIsMissingAndOneOwnStore()
 		{
-			object store = Bot.ael(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()));
-			Bot.afd(store, "window", "width", "640");
-			Assert.Null(Bot.afh(store, "width"));
-			Assert.Null(Bot.adw(store, "missing"));
-			Assert.Same(Bot.aed(), Bot.aed());
+			object store = Bot.OpenSettings(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()));
+			Bot.SetSectionSetting(store, "window", "width", "640");
+			Assert.Null(Bot.GetSetting(store, "width"));
+			Assert.Null(Bot.GetSettingsSection(store, "missing"));
+			Assert.Same(Bot.GetDefaultSettings(), Bot.GetDefaultSettings());
 		}
 
 		[Fact]
 		public void Md5IsLowercaseHex()
 		{
-			Assert.Equal("900150983cd24fb0d6963f7d28e17f72", Bot.afc(Bot.afb(), "abc"));
+			Assert.Equal("900150983cd24fb0d6963f7d28e17f72", Bot.GetMd5Hex(Bot.CreateMd5(), "abc"));
 		}
 
 		[Fact]
 		public void EncryptedTextDecryptsWithTheSameSecretOnly()
 		{
-			string sealedText = (string)Bot.afa("plain text", "secret");
-			Assert.NotEqual(sealedText, Bot.afa("plain text", "secret"));
+			string sealedText = (string)Bot.EncryptText("plain text", "secret");
+			Assert.NotEqual(sealedText, Bot.EncryptText("plain text", "secret"));
 			Assert.Equal("plain text", Decrypt(sealedText, "secret"));
 			string wrong;
 			try
@@ -80,12 +80,12 @@ namespace ReBot.Tests
 		[Fact]
 		public void TypeTokenResolvesInTheProgramsModule()
 		{
-			Assert.Equal(typeof(Bot), Type.GetTypeFromHandle(Bot.aey(typeof(Bot).MetadataToken)));
-			Assert.ThrowsAny<ArgumentException>(() => Bot.aey(0x02ffffff));
+			Assert.Equal(typeof(Bot), Type.GetTypeFromHandle(Bot.GetTypeHandle(typeof(Bot).MetadataToken)));
+			Assert.ThrowsAny<ArgumentException>(() => Bot.GetTypeHandle(0x02ffffff));
 		}
 
 		/// <summary>
-		/// Reads what afa wrote: the IV, then the ciphertext, under the key that the secret gives.
+		/// Reads what EncryptText wrote: the IV, then the ciphertext, under the key that the secret gives.
 		/// </summary>
 		private static string Decrypt(string sealedText, string secret)
 		{

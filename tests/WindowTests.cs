@@ -16,9 +16,9 @@ namespace ReBot.Tests
 		{
 			using (Bot window = new Bot())
 			{
-				Bot.adc(window, FormWindowState.Minimized);
-				Assert.Equal(FormWindowState.Minimized, Bot.adp(window));
-				Bot.adq(window);
+				Bot.SetWindowState(window, FormWindowState.Minimized);
+				Assert.Equal(FormWindowState.Minimized, Bot.GetWindowState(window));
+				Bot.ShowControl(window);
 				Assert.True(window.Visible);
 			}
 		}
@@ -26,13 +26,13 @@ namespace ReBot.Tests
 		[Fact]
 		public void PlaybackImagesAreFreshBitmapsFromTheResources()
 		{
-			Bitmap start = Assert.IsType<Bitmap>(Bot.ack());
+			Bitmap start = Assert.IsType<Bitmap>(Bot.GetPlaybackStartImage());
 			Assert.Equal(new Size(16, 16), start.Size);
-			Assert.NotSame(start, Bot.ack());
-			Assert.Equal(new Size(16, 16), Assert.IsType<Bitmap>(Bot.acm()).Size);
-			Assert.NotSame(Bot.acm(), Bot.acm());
-			Assert.IsType<Bitmap>(Bot.ada(Properties.Resources.ResourceManager, "playback_stop"));
-			Assert.Null(Bot.ada(Properties.Resources.ResourceManager, "playback_pause"));
+			Assert.NotSame(start, Bot.GetPlaybackStartImage());
+			Assert.Equal(new Size(16, 16), Assert.IsType<Bitmap>(Bot.GetPlaybackStopImage()).Size);
+			Assert.NotSame(Bot.GetPlaybackStopImage(), Bot.GetPlaybackStopImage());
+			Assert.IsType<Bitmap>(Bot.GetResourceObject(Properties.Resources.ResourceManager, "playback_stop"));
+			Assert.Null(Bot.GetResourceObject(Properties.Resources.ResourceManager, "playback_pause"));
 		}
 
 		[Fact]
@@ -40,19 +40,19 @@ namespace ReBot.Tests
 		{
 			using (TableLayoutPanel table = new TableLayoutPanel())
 			{
-				Bot.abp(table, 2);
-				Bot.abu(table, 1);
-				Assert.Equal(0, Bot.abr(Bot.abq(table), new ColumnStyle(SizeType.Percent, 50)));
-				Assert.Equal(1, Bot.abr(Bot.abq(table), new ColumnStyle(SizeType.Percent, 50)));
-				Assert.Equal(0, Bot.abw(Bot.abv(table), new RowStyle(SizeType.AutoSize)));
+				Bot.SetColumnCount(table, 2);
+				Bot.SetRowCount(table, 1);
+				Assert.Equal(0, Bot.AddColumnStyle(Bot.GetColumnStyles(table), new ColumnStyle(SizeType.Percent, 50)));
+				Assert.Equal(1, Bot.AddColumnStyle(Bot.GetColumnStyles(table), new ColumnStyle(SizeType.Percent, 50)));
+				Assert.Equal(0, Bot.AddRowStyle(Bot.GetRowStyles(table), new RowStyle(SizeType.AutoSize)));
 				TextBox box = new TextBox();
-				Bot.abs(Bot.abt(table), box, 1, 0);
+				Bot.AddToCell(Bot.GetTableControls(table), box, 1, 0);
 				Assert.Equal(new TableLayoutPanelCellPosition(1, 0), table.GetCellPosition(box));
 				int changes = 0;
-				Bot.abk(box, new EventHandler((sender, e) => changes++));
+				Bot.AddTextChanged(box, new EventHandler((sender, e) => changes++));
 				box.Text = "changed";
 				Assert.Equal(1, changes);
-				Assert.Equal("changed", Bot.aee(box));
+				Assert.Equal("changed", Bot.GetText(box));
 			}
 		}
 
@@ -63,15 +63,15 @@ namespace ReBot.Tests
 			{
 				object result = null;
 				bool completed = false;
-				Bot.acv(worker, new DoWorkEventHandler((sender, e) => e.Result = 42));
-				Bot.acw(worker, new RunWorkerCompletedEventHandler((sender, e) => { result = e.Result; completed = true; }));
-				Bot.acx(worker, true);
-				Bot.adz(worker);
+				Bot.AddDoWork(worker, new DoWorkEventHandler((sender, e) => e.Result = 42));
+				Bot.AddRunWorkerCompleted(worker, new RunWorkerCompletedEventHandler((sender, e) => { result = e.Result; completed = true; }));
+				Bot.SetWorkerSupportsCancellation(worker, true);
+				Bot.RunWorker(worker);
 				DateTime end = DateTime.Now.AddSeconds(10);
 				while (!System.Threading.Volatile.Read(ref completed) && DateTime.Now < end)
 				{
-					Bot.afn();
-					Bot.aeu(10);
+					Bot.DoEvents();
+					Bot.Sleep(10);
 				}
 				Assert.True(completed);
 				Assert.Equal(42, result);
@@ -83,13 +83,13 @@ namespace ReBot.Tests
 		{
 			using (NotifyIcon icon = new NotifyIcon())
 			{
-				Bot.ady(icon, SystemIcons.Application);
-				Bot.adj(icon, true);
+				Bot.SetTrayIcon(icon, SystemIcons.Application);
+				Bot.SetTrayIconVisible(icon, true);
 				string text = new string('t', 100);
-				Bot.afu(icon, text);
+				Bot.SetTrayIconText(icon, text);
 				Assert.Equal(text, icon.Text);
-				Assert.Throws<ArgumentOutOfRangeException>(() => Bot.afu(icon, new string('t', 128)));
-				Bot.adj(icon, false);
+				Assert.Throws<ArgumentOutOfRangeException>(() => Bot.SetTrayIconText(icon, new string('t', 128)));
+				Bot.SetTrayIconVisible(icon, false);
 			}
 		}
 	}
