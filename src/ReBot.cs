@@ -500,9 +500,9 @@ namespace ReBot
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object GetSettingsSection(object target, object key)
+		internal static object GetSettingsSection(object target, object name)
 		{
-			return ((c.y)target).bz((string)key);
+			return ((c.IniFile)target).GetSection((string)name);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -553,7 +553,7 @@ namespace ReBot
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static object GetDefaultSettings()
 		{
-			return global::j.aq.ayy();
+			return global::j.Settings.Default();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -608,7 +608,7 @@ namespace ReBot
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static object OpenSettings(object path)
 		{
-			return global::j.aq.azb((string)path);
+			return global::j.Settings.Open((string)path);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -639,13 +639,13 @@ namespace ReBot
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void SetSetting(object target, object key, object value)
 		{
-			((c.y)target).cb((string)key, (string)value);
+			((c.IniFile)target).Set((string)key, (string)value);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void SaveSettings(object target)
 		{
-			((c.y)target).ce();
+			((c.IniFile)target).Save();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -734,7 +734,7 @@ namespace ReBot
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void SetSectionSetting(object target, object section, object key, object value)
 		{
-			((c.y)target).ca((string)section, (string)key, (string)value);
+			((c.IniFile)target).SetInSection((string)section, (string)key, (string)value);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -758,7 +758,7 @@ namespace ReBot
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static object GetSetting(object target, object key)
 		{
-			return ((c.y)target).bx((string)key);
+			return ((c.IniFile)target).Get((string)key);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

@@ -7,7 +7,7 @@ namespace c
 	/// Settings in one INI-style text file: key=value lines, grouped under [section] lines. The
 	/// lines before the first section are the main part.
 	/// </summary>
-	internal class y
+	internal class IniFile
 	{
 		private readonly string path;
 
@@ -18,7 +18,7 @@ namespace c
 		/// <summary>
 		/// A missing file is an empty store.
 		/// </summary>
-		internal y(string path)
+		internal IniFile(string path)
 		{
 			this.path = path;
 			if (!File.Exists(path))
@@ -32,7 +32,7 @@ namespace c
 				int equals = line.IndexOf('=');
 				if (trimmed.StartsWith("[") && trimmed.EndsWith("]"))
 				{
-					current = section(trimmed.Substring(1, trimmed.Length - 2));
+					current = GetOrAddSection(trimmed.Substring(1, trimmed.Length - 2));
 				}
 				else if (equals > 0)
 				{
@@ -44,47 +44,47 @@ namespace c
 		/// <summary>
 		/// The value of key in the main part, or null.
 		/// </summary>
-		internal string bx(string key)
+		internal string Get(string key)
 		{
 			string value;
 			return main.TryGetValue(key, out value) ? value : null;
 		}
 
 		/// <summary>
-		/// The section named key, or null.
+		/// The section of that name, or null.
 		/// </summary>
-		internal Dictionary<string, string> bz(string key)
+		internal Dictionary<string, string> GetSection(string name)
 		{
 			Dictionary<string, string> values;
-			return sections.TryGetValue(key, out values) ? values : null;
+			return sections.TryGetValue(name, out values) ? values : null;
 		}
 
-		internal void cb(string key, string value)
+		internal void Set(string key, string value)
 		{
 			main[key] = value;
 		}
 
-		internal void ca(string section, string key, string value)
+		internal void SetInSection(string section, string key, string value)
 		{
-			this.section(section)[key] = value;
+			GetOrAddSection(section)[key] = value;
 		}
 
 		/// <summary>
 		/// Writes the whole store to its file.
 		/// </summary>
-		internal void ce()
+		internal void Save()
 		{
 			StringWriter text = new StringWriter();
-			write(text, main);
+			Write(text, main);
 			foreach (KeyValuePair<string, Dictionary<string, string>> pair in sections)
 			{
 				text.WriteLine("[" + pair.Key + "]");
-				write(text, pair.Value);
+				Write(text, pair.Value);
 			}
 			File.WriteAllText(path, text.ToString());
 		}
 
-		private Dictionary<string, string> section(string name)
+		private Dictionary<string, string> GetOrAddSection(string name)
 		{
 			Dictionary<string, string> values;
 			if (!sections.TryGetValue(name, out values))
@@ -95,7 +95,7 @@ namespace c
 			return values;
 		}
 
-		private static void write(TextWriter text, Dictionary<string, string> values)
+		private static void Write(TextWriter text, Dictionary<string, string> values)
 		{
 			foreach (KeyValuePair<string, string> pair in values)
 			{
