@@ -694,7 +694,7 @@ namespace ReBot
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static RuntimeTypeHandle GetTypeHandle(int token)
 		{
-			return global::u.bi.bhe(token);
+			return global::u.TypeTokens.GetHandle(token);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
