@@ -251,7 +251,7 @@ namespace ReBot
 		{
 			// Each access loads a fresh image from the resources, so repeated calls do not share
 			// one object.
-			return global::ReBot.Properties.Resources.playback_start;
+			return Properties.Resources.playback_start;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -265,7 +265,7 @@ namespace ReBot
 		{
 			// Each access loads a fresh image from the resources, so repeated calls do not share
 			// one object.
-			return global::ReBot.Properties.Resources.playback_stop;
+			return Properties.Resources.playback_stop;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -372,7 +372,7 @@ namespace ReBot
 		internal static object GetResourceObject(object target, object name)
 		{
 			// Returns null when no resource has this name.
-			return ((global::System.Resources.ResourceManager)target).GetObject((string)name);
+			return ((System.Resources.ResourceManager)target).GetObject((string)name);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -510,7 +510,7 @@ namespace ReBot
 		{
 			// Never throws. Null, empty or malformed paths, missing files and denied access all
 			// return false.
-			return System.IO.File.Exists((string)path);
+			return File.Exists((string)path);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -553,7 +553,7 @@ namespace ReBot
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static object GetDefaultSettings()
 		{
-			return global::j.Settings.Default();
+			return j.Settings.Default();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -565,7 +565,7 @@ namespace ReBot
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static object GetControlsEnumerator(object collection)
 		{
-			return ((global::System.Windows.Forms.Layout.ArrangedElementCollection)collection).GetEnumerator();
+			return ((System.Windows.Forms.Layout.ArrangedElementCollection)collection).GetEnumerator();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -608,7 +608,7 @@ namespace ReBot
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static object OpenSettings(object path)
 		{
-			return global::j.Settings.Open((string)path);
+			return j.Settings.Open((string)path);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -652,7 +652,7 @@ namespace ReBot
 		internal static object GetExecutablePath()
 		{
 			// The full path including the file name, not just the folder.
-			return global::System.Windows.Forms.Application.ExecutablePath;
+			return Application.ExecutablePath;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -667,34 +667,34 @@ namespace ReBot
 			// Sleep blocks the calling thread. On the UI thread the window stops repainting for
 			// the whole interval. A value of -1 waits forever, and any other negative value
 			// throws.
-			global::System.Threading.Thread.Sleep(milliseconds);
+			Thread.Sleep(milliseconds);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static object GetUtf8()
 		{
 			// GetBytes on this encoding writes no byte order mark.
-			return global::System.Text.Encoding.UTF8;
+			return Encoding.UTF8;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static object ComputeHash(object algorithm, object data)
 		{
 			// A null buffer throws. MD5 always yields 16 bytes.
-			return ((global::System.Security.Cryptography.HashAlgorithm)algorithm).ComputeHash((byte[])data);
+			return ((HashAlgorithm)algorithm).ComputeHash((byte[])data);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static object GetCurrent(object enumerator)
 		{
 			// Only valid after MoveNext has returned true.
-			return ((global::System.Collections.IEnumerator)enumerator).Current;
+			return ((System.Collections.IEnumerator)enumerator).Current;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static RuntimeTypeHandle GetTypeHandle(int token)
 		{
-			return global::u.TypeTokens.GetHandle(token);
+			return u.TypeTokens.GetHandle(token);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -714,13 +714,13 @@ namespace ReBot
 		internal static object CreateMd5()
 		{
 			// Each call creates a new instance that the caller owns and should dispose.
-			return global::System.Security.Cryptography.MD5.Create();
+			return MD5.Create();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static object GetMd5Hex(object algorithm, object text)
 		{
-			return Md5Hex((global::System.Security.Cryptography.MD5)algorithm, (string)text);
+			return Md5Hex((MD5)algorithm, (string)text);
 		}
 
 		/// <summary>
@@ -774,20 +774,20 @@ namespace ReBot
 		{
 			// "True" and "false" are accepted in any case and with surrounding whitespace, and
 			// null gives false. Any other text, including "1" or "yes", throws FormatException.
-			return System.Convert.ToBoolean((string)text);
+			return Convert.ToBoolean((string)text);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static DateTime GetNow()
 		{
 			// Local time, which can jump when daylight saving time changes.
-			return global::System.DateTime.Now;
+			return DateTime.Now;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static bool MoveNext(object enumerator)
 		{
-			return ((global::System.Collections.IEnumerator)enumerator).MoveNext();
+			return ((System.Collections.IEnumerator)enumerator).MoveNext();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -796,7 +796,7 @@ namespace ReBot
 			// Returns an empty array when nothing matches and throws if the directory is missing.
 			// A pattern with a three-letter extension such as "*.txt" also matches longer
 			// extensions like ".txt1".
-			return System.IO.Directory.GetFiles((string)path, (string)pattern);
+			return Directory.GetFiles((string)path, (string)pattern);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -804,21 +804,21 @@ namespace ReBot
 		{
 			// DoEvents pumps queued messages inside this call, so click, tick and other handlers
 			// can run re-entrantly before it returns.
-			global::System.Windows.Forms.Application.DoEvents();
+			Application.DoEvents();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void DeleteFile(object path)
 		{
 			// A missing file is not an error. A missing directory in the path is.
-			System.IO.File.Delete((string)path);
+			File.Delete((string)path);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static DialogResult ShowMessage(object text)
 		{
 			// Modal: the call returns only after the box is closed.
-			return global::System.Windows.Forms.MessageBox.Show((string)text);
+			return MessageBox.Show((string)text);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -838,7 +838,7 @@ namespace ReBot
 		internal static object GetNewLine()
 		{
 			// "\r\n" on Windows.
-			return global::System.Environment.NewLine;
+			return Environment.NewLine;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -851,7 +851,7 @@ namespace ReBot
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void SetTrayIconText(object target, object text)
 		{
-			ReBot.Fixes.SetNotifyIconText((NotifyIcon)target, (string)text);
+			Fixes.SetNotifyIconText((NotifyIcon)target, (string)text);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -888,7 +888,7 @@ namespace ReBot
 		{
 			// Characters outside ASCII become '?' when encoded, so such text cannot be recovered
 			// from the bytes.
-			return global::System.Text.Encoding.ASCII;
+			return Encoding.ASCII;
 		}
 
 		internal static class Fixes
